@@ -6,7 +6,7 @@ public class Controller : MonoBehaviour {
 
 	public GameObject player;
 	public bool animdone = true;
-	public float steptime = 0.15f;
+	const float steptime = 0.15f;
 
 	Level level;
 	MouseOrbit mo;
