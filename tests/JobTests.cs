@@ -59,6 +59,21 @@ public class JobTests {
 	}
 
 	[Fact]
+	public void StepsGoOverConvexEdgesAndIntoConcaveCorners() {
+		Level level = Game.Play(0);
+		Face convex = Face.Deserialize("-1,1,0^5");
+		Game.Click(convex.Center());
+		Engine.Run(0.5f);
+		Assert.Equal(convex, level.playerface);
+
+		level.Deserialize("2|-1,0,0|-1,1,0|1|-1,1,0^5|-1,0,0^0|10|0.70710677~-0~0.70710677");
+		Game.Click(convex.Center());
+		Engine.Run(0.5f);
+		Assert.Equal(convex, level.playerface);
+		Assert.Equal("Level 1/6\nCollected 1/1", Game.Texts());
+	}
+
+	[Fact]
 	public void ADragTurnsTheCameraToTheNearestViewThatShowsThePlayer() {
 		Level level = Game.Play(0);
 		MouseOrbit mo = Engine.Find<MouseOrbit>()[0];
