@@ -350,7 +350,6 @@ public class Level : MonoBehaviour {
 	}
 
 	public void Regen() {
-		ClearCollectables();
 		dodecas = new List<Dodeca>();
 		foreach (Coord c in points) {
 			dodecas.Add(new Dodeca(c)); 
@@ -362,6 +361,7 @@ public class Level : MonoBehaviour {
 		}
 
 		CullBlockedOffCollectables();
+		SpawnCollectables();
 
 		GenerateMesh();
 		GetComponent<Controller>().SnapPlayer();

@@ -26,7 +26,7 @@ public static class Utility {
 		return pivot - (x - pivot);
 	}
 	public static float DistanceFromLine(this Vector3 p, Vector3 p1, Vector3 p2) {
-		return (p - Vector3.Project(p,p2-p1)).magnitude;
+		return (p - p1 - Vector3.Project(p-p1,p2-p1)).magnitude;
 	}
 	public static Color ToColor(this Vector3 v) {
 		return new Color(v.x, v.y, v.z, 0);

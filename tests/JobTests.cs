@@ -136,7 +136,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void ALevelsTextLoadsBackToTheSameLevel() {
+	public void ALevelsTextLoadsBackToTheSameLevelAndRegenKeepsItsPieces() {
 		Level level = Game.Play(4);
 		string text = level.Serialize();
 		level.Deserialize(text);
@@ -145,6 +145,9 @@ public class JobTests {
 		Assert.Equal(text.Substring(0, text.LastIndexOf('|')), again.Substring(0, again.LastIndexOf('|')));
 		Vector3 up = Utility.DeserializeVector(text.Substring(text.LastIndexOf('|') + 1));
 		Assert.True(Vector3.Angle(up, Utility.DeserializeVector(again.Substring(again.LastIndexOf('|') + 1))) < 0.01f);
+		Assert.Equal(24, level.collectable_obs.Count);
+		level.Regen();
+		Assert.Equal(24, level.collectables.Count);
 		Assert.Equal(24, level.collectable_obs.Count);
 	}
 

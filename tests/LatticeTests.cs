@@ -83,4 +83,9 @@ public class LatticeTests {
 		Level.CullEmptyDodecas(cells, ball);
 		Assert.Equal(12, cells.Count);
 	}
+
+	[Fact]
+	public void DistanceFromLineIsToTheLineThroughBothPoints() {
+		Assert.Equal(1, new Vector3(0, 3, 0).DistanceFromLine(new Vector3(0, 2, 0), new Vector3(1, 2, 0)), 4);
+	}
 }

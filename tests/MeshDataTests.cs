@@ -75,5 +75,13 @@ public class MeshDataTests {
 		md.BuildSingleMesh(false, false, mf);
 		Assert.False(old);
 		Assert.Equal(64504, mf.sharedMesh.vertices.Length);
+
+		MeshData full = new MeshData();
+		for (int i = 0; i < 16000; i++) {
+			full.AddQuad(Vector3.zero, Vector3.right, Vector3.one, Vector3.up);
+		}
+		full.AddQuads(new Vector3[40, 40], new Vector2[2, 2]);
+		full.Append(md);
+		Assert.Equal(new[] {64000, 1600, 64504, 4}, full.BuildMesh(false, false).ConvertAll(m => m.vertices.Length));
 	}
 }
