@@ -67,37 +67,35 @@ public struct Face {
 		for(int i = 0; i < 4; i++) {
 			Vector3 v1 = quadpoints[indices[i]];
 			Vector3 v2 = quadpoints[indices[(i+1)%4]];
-			Vector3 diff = (v1+v2)/2;
-			edges.Add(diff - center);
+			Vector3 midpoint = (v1+v2)/2;
+			edges.Add(midpoint - center);
 		}
 		return edges;
 	}
 	
 	private Vector3[] _QuadPointsOnly() {
-		Face face = this;
-		Vector3 localOffset = new Vector3(2 * face.coord.x, 2 * face.coord.y, 4 * face.coord.z);
-		if(face.coord.x % 2 == 0) localOffset += new Vector3(0, 0, 2.0f);
-		if(face.coord.y % 2 == 0) localOffset += new Vector3(2.0f, 0, 0);
+		Vector3 localOffset = new Vector3(2 * coord.x, 2 * coord.y, 4 * coord.z);
+		if(coord.x % 2 == 0) localOffset += new Vector3(0, 0, 2.0f);
+		if(coord.y % 2 == 0) localOffset += new Vector3(2.0f, 0, 0);
 		Vector3[] vertices = new Vector3[4];
 		for(int i = 0; i < 4; i++) {
-			int newindex = DodecaData.dodec_tris[face.side*4+i];
+			int newindex = DodecaData.dodec_tris[side*4+i];
 			vertices[i] = DodecaData.vertices[newindex] + localOffset;
 		}
 		return vertices;
 	}
 	
 	public Vector3[] QuadPoints() {
-		Face face = this;
-		Vector3 localOffset = new Vector3(2 * face.coord.x, 2 * face.coord.y, 4 * face.coord.z);
-		if(face.coord.x % 2 == 0) localOffset += new Vector3(0, 0, 2.0f);
-		if(face.coord.y % 2 == 0) localOffset += new Vector3(2.0f, 0, 0);
+		Vector3 localOffset = new Vector3(2 * coord.x, 2 * coord.y, 4 * coord.z);
+		if(coord.x % 2 == 0) localOffset += new Vector3(0, 0, 2.0f);
+		if(coord.y % 2 == 0) localOffset += new Vector3(2.0f, 0, 0);
 		Vector3[] vertices = new Vector3[8];
 		for(int i = 0; i < 4; i++) {
-			int newindex = face.side * 4 + i;
+			int newindex = side * 4 + i;
 			int other = DodecaData.dodec_tris[newindex];
 			vertices[i] = DodecaData.vertices[other] + localOffset;
 		}
-		Vector3 v = DodecaData.SideUV[face.side];
+		Vector3 v = DodecaData.SideUV[side];
 		
 		vertices[4] = v;
 		vertices[5] = v;

@@ -381,8 +381,7 @@ public class Level : MonoBehaviour {
 
 				FadeAndDie fd = o.AddComponent<FadeAndDie>();
 				fd.level = this;
-				bool last = Finished();
-				fd.last = last;
+				fd.last = Finished();
 			}
 		}
 	}
