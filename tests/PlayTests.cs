@@ -1,8 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-// One test a job, through the example's scenes, clicking on screen points and running frames as the example does.
-public class JobTests {
+// The game as it is played: through the example's scenes, clicking on screen points and running frames as the example does.
+public class PlayTests {
 	const string onepiece = "4|-2,0,0|-1,-1,0|-1,0,0|-1,1,0|1|-1,-1,0^8|-1,1,0^8|10|-0.6873152~-0.7253622~0.03804693";
 	static readonly Face piece = Face.Deserialize("-1,-1,0^8");
 
